@@ -1,6 +1,5 @@
-// GALBENO's player: the engine's part that Unity's player does on the phone, on the UnityEngine stand-in.
-// It builds the two levels of the build (Menu1, BT 2) in code, with the objects, names, tags and fields
-// that the scripts look up and blank placeholders for the art, runs the frames, and turns typed
+// GALBENO's player, on the UnityEngine stand-in: it does the engine's part. It builds the two levels in
+// code (what the scripts look up; the art as blank placeholders), runs the frames, and turns typed
 // commands into the taps of the game's buttons.
 using System;
 using System.Globalization;
@@ -24,7 +23,7 @@ public static class Player
 		PlayerPrefs.Save();
 	}
 
-	// Starts the game as the phone does: the first level, then focus.
+	// As the phone starts the game: the first level, then focus.
 	public static void Start(string prefsFile, RuntimePlatform platform)
 	{
 		Engine.Reset(prefsFile);
@@ -121,8 +120,7 @@ public static class Player
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioSource>();
-		camera.transform.position = new Vector3(0f, 6f, -12f);
-		Child(camera, "Look Target");
+		Child(camera, "Look Target").transform.position = new Vector3(0f, 6f, -12f);
 
 		GameObject canvas = new GameObject("Canvas");
 		UIManager ui = canvas.AddComponent<UIManager>();
@@ -135,7 +133,7 @@ public static class Player
 		ui._coins = Child(ui._GO, "Coins").AddComponent<Text>();
 		ui._hurdles = Child(ui._GO, "Hurdles").AddComponent<Text>();
 
-		// Each path's track mesh: vertices alternating between the two rails, stepping along +z; the paths end to end.
+		// Track meshes: vertices alternating between the rails, stepping along +z; the paths end to end.
 		GameObject paths = new GameObject("Paths Info");
 		paths.tag = "Paths Info";
 		for (int p = 0; p < 2; p++)
@@ -192,7 +190,7 @@ public static class Player
 			Child(hurdle, "Blast", false);
 		}
 
-		// The scenery: a trigger across both lanes ahead of the train, and four sets of three segments.
+		// The scenery: a trigger across both lanes ahead of the train, and four sets of segments.
 		GameObject generator = new GameObject("pathgenerator");
 		generator.transform.position = new Vector3(0f, 0f, 30f);
 		BoxCollider trigger = generator.AddComponent<BoxCollider>();

@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine (not Unity): the frames in Unity's order, coroutines, invokes,
-// box collisions, levels and PlayerPrefs. Engine is what the player drives; no rendering, sound or
-// real physics.
+// Stand-in for the Unity engine (not Unity): frames in Unity's order, coroutines, invokes, box
+// collisions, levels and PlayerPrefs. Engine is what the player drives.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,45 +11,39 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		internal class Routine { public MonoBehaviour owner; public IEnumerator steps; public double at; public bool endOfFrame; }
-		internal class Timer { public MonoBehaviour owner; public string method; public double at; public float repeat; }
+		internal class Later { public MonoBehaviour owner; public IEnumerator steps; public string method; public double at; public float repeat; public bool endOfFrame; }
 
 		public const float fixedDeltaTime = 0.02f;
 		public static bool quit;
 		internal static List<GameObject> objects = new List<GameObject>();
-		internal static List<Routine> routines = new List<Routine>();
-		internal static List<Timer> invokes = new List<Timer>();
+		internal static List<Later> routines = new List<Later>(), invokes = new List<Later>();
 		internal static List<string> levels = new List<string>();
 		static List<Action> builders = new List<Action>();
 		internal static int load = -1;
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		// Starts anew: no scene, no levels, time at 0, PlayerPrefs read from file (none when null).
+		// Starts anew: no scene or levels, time at 0, PlayerPrefs read from the file (none when null).
 		public static void Reset(string prefsFile)
 		{
-			objects.Clear();
-			routines.Clear();
-			invokes.Clear();
+			Unload();
+			load = -1;
 			levels.Clear();
 			builders.Clear();
-			touching.Clear();
-			load = -1;
 			quit = false;
 			Time.now = 0;
-			Time.timeScale = 1f;
-			AudioListener.volume = 1f;
+			Time.timeScale = AudioListener.volume = 1f;
 			Screen.sleepTimeout = 0;
 			PlayerPrefs.Load(prefsFile);
 		}
 
-		// A level of the build, in build order: its name and the code that builds its objects.
+		// A level of the build, in build order, and the code that builds its objects.
 		public static void AddLevel(string name, Action build)
 		{
 			levels.Add(name);
 			builders.Add(build);
 		}
 
-		// One frame of 0.02 s scaled time; input runs where the UI handles taps, before the scripts' Update.
+		// One frame of 0.02 s scaled time; input runs where the UI takes taps, before the scripts' Update.
 		public static void Frame(Action input = null)
 		{
 			StartPending();
@@ -66,25 +59,37 @@ namespace UnityEngine
 				input();
 			Each("Update");
 			Resume(false);
-			foreach (Timer t in invokes.ToArray())
-			{
-				if (t.at > Time.now || !t.owner.gameObject.activeInHierarchy)
-					continue;
-				if (t.repeat < 0f)
-					invokes.Remove(t);
-				t.at = Time.now + t.repeat;
-				if (Method(t.owner, t.method) == null)
-					Debug.Log("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.method + " couldn't be called.");
-				else
+			foreach (Later t in invokes.ToArray())
+				if (t.at <= Time.now && t.owner.gameObject.activeInHierarchy)
+				{
+					if (t.repeat < 0f)
+						invokes.Remove(t);
+					t.at = Time.now + t.repeat;
+					if (Method(t.owner, t.method) == null)
+						Debug.Log("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.method + " couldn't be called.");
 					Call(t.owner, t.method);
-			}
+				}
 			Each("LateUpdate");
 			Resume(true);
-			if (load >= 0)
-				Load();
+			if (load < 0)
+				return;
+			Unload();
+			Application.loadedLevel = load;
+			load = -1;
+			builders[Application.loadedLevel]();
+			StartPending();
 		}
 
-		// Sends a message to every script of the active objects, as Unity does with OnApplicationFocus.
+		// The old scene's objects, coroutines and invokes go.
+		static void Unload()
+		{
+			objects.Clear();
+			routines.Clear();
+			invokes.Clear();
+			touching.Clear();
+		}
+
+		// To every script of the active objects, as Unity sends OnApplicationFocus.
 		public static void Broadcast(string methodName, object value)
 		{
 			foreach (GameObject go in objects.ToArray())
@@ -92,25 +97,12 @@ namespace UnityEngine
 					go.SendMessage(methodName, value);
 		}
 
-		static void Load()
-		{
-			objects.Clear();
-			routines.Clear();
-			invokes.Clear();
-			touching.Clear();
-			Application.loadedLevel = load;
-			load = -1;
-			builders[Application.loadedLevel]();
-			StartPending();
-		}
-
 		static IEnumerable<MonoBehaviour> Scripts()
 		{
 			foreach (GameObject go in objects.ToArray())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components.ToArray())
-						if (c is MonoBehaviour && ((MonoBehaviour)c).enabled)
-							yield return (MonoBehaviour)c;
+				foreach (Component c in go.components.ToArray())
+					if (c is MonoBehaviour && ((MonoBehaviour)c).enabled && go.activeInHierarchy)
+						yield return (MonoBehaviour)c;
 		}
 
 		// Start before a script's first update, also for one enabled by another's Start.
@@ -131,7 +123,7 @@ namespace UnityEngine
 		static void Each(string methodName)
 		{
 			foreach (MonoBehaviour mb in Scripts())
-				if (mb.started && mb.gameObject.activeInHierarchy)
+				if (mb.started)
 					Call(mb, methodName);
 		}
 
@@ -169,7 +161,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Advance(Routine r)
+		internal static void Advance(Later r)
 		{
 			try
 			{
@@ -190,13 +182,12 @@ namespace UnityEngine
 		// A coroutine goes on in scaled time, or at the frame's end; it stops with its object.
 		static void Resume(bool endOfFrame)
 		{
-			foreach (Routine r in routines.ToArray())
-				if (!r.owner.gameObject.activeInHierarchy)
-					routines.Remove(r);
-				else if (r.endOfFrame == endOfFrame && r.at <= Time.now + 1e-6)
+			foreach (Later r in routines.ToArray())
+				if (!r.owner.gameObject.activeInHierarchy || r.endOfFrame == endOfFrame && r.at <= Time.now + 1e-6)
 				{
 					routines.Remove(r);
-					Advance(r);
+					if (r.owner.gameObject.activeInHierarchy)
+						Advance(r);
 				}
 		}
 
@@ -213,7 +204,9 @@ namespace UnityEngine
 				for (int j = i + 1; j < boxes.Count; j++)
 				{
 					Collider a = boxes[i], b = boxes[j];
-					if (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null || !Overlap(a, b) || !now.Add((a, b)) || touching.Contains((a, b)))
+					Vector3 d = a.transform.position - b.transform.position, s = ((BoxCollider)a).size + ((BoxCollider)b).size;
+					if (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null || Math.Abs(d.x) * 2 >= s.x
+						|| Math.Abs(d.y) * 2 >= s.y || Math.Abs(d.z) * 2 >= s.z || !now.Add((a, b)) || touching.Contains((a, b)))
 						continue;
 					if (a.isTrigger || b.isTrigger)
 					{
@@ -228,19 +221,12 @@ namespace UnityEngine
 				}
 			touching = now;
 		}
-
-		static bool Overlap(Collider a, Collider b)
-		{
-			Vector3 d = a.transform.position - b.transform.position, s = ((BoxCollider)a).size + ((BoxCollider)b).size;
-			return Math.Abs(d.x) * 2 < s.x && Math.Abs(d.y) * 2 < s.y && Math.Abs(d.z) * 2 < s.z;
-		}
 	}
 
 	public static class Time
 	{
 		internal static double now;
-		public static float timeScale = 1f;
-		public static float smoothDeltaTime;
+		public static float timeScale = 1f, smoothDeltaTime;
 	}
 
 	public enum RuntimePlatform { LinuxPlayer, Android }
@@ -252,46 +238,22 @@ namespace UnityEngine
 		public static string loadedLevelName { get { return Engine.levels[loadedLevel]; } }
 
 		// The level loads at the frame's end.
-		public static void LoadLevel(int index)
-		{
-			Engine.load = index;
-		}
-
-		public static void LoadLevel(string name)
-		{
-			Engine.load = Engine.levels.IndexOf(name);
-		}
-
-		public static void Quit()
-		{
-			Engine.quit = true;
-		}
+		public static void LoadLevel(int index) { Engine.load = index; }
+		public static void LoadLevel(string name) { Engine.load = Engine.levels.IndexOf(name); }
+		public static void Quit() { Engine.quit = true; }
 
 		// No browser here: the address is printed.
-		public static void OpenURL(string url)
-		{
-			Console.WriteLine("OpenURL " + url);
-		}
+		public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
 	}
 
-	// Kept in a plain file, one key a line, as the phone keeps them between runs.
+	// Kept in a plain file, a key a line, as the phone keeps them between runs.
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> prefs = new Dictionary<string, object>();
 		static string file;
 
-		public static int GetInt(string key)
-		{
-			object v;
-			return prefs.TryGetValue(key, out v) && v is int ? (int)v : 0;
-		}
-
-		public static float GetFloat(string key)
-		{
-			object v;
-			return prefs.TryGetValue(key, out v) && v is float ? (float)v : 0f;
-		}
-
+		public static int GetInt(string key) { object v; return prefs.TryGetValue(key, out v) && v is int ? (int)v : 0; }
+		public static float GetFloat(string key) { object v; return prefs.TryGetValue(key, out v) && v is float ? (float)v : 0f; }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
 
@@ -321,20 +283,13 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message)
-		{
-			Console.WriteLine(message);
-		}
+		public static void Log(object message) { Console.WriteLine(message); }
 	}
 
 	public class WaitForSeconds
 	{
 		public float seconds;
-
-		public WaitForSeconds(float seconds)
-		{
-			this.seconds = seconds;
-		}
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
 	public class WaitForEndOfFrame { }

@@ -54,21 +54,10 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
-		public static Quaternion operator *(Quaternion a, Quaternion b)
-		{
-			return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
-				a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w, a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-		}
-
 		public static Vector3 operator *(Quaternion q, Vector3 v)
 		{
 			float tx = 2f * (q.y * v.z - q.z * v.y), ty = 2f * (q.z * v.x - q.x * v.z), tz = 2f * (q.x * v.y - q.y * v.x);
 			return new Vector3(v.x + q.w * tx + q.y * tz - q.z * ty, v.y + q.w * ty + q.z * tx - q.x * tz, v.z + q.w * tz + q.x * ty - q.y * tx);
-		}
-
-		public static Quaternion Inverse(Quaternion q)
-		{
-			return new Quaternion(-q.x, -q.y, -q.z, q.w);
 		}
 
 		// Looks along forward with the world's up kept up (yaw, then pitch); a zero vector gives identity.
@@ -77,7 +66,8 @@ namespace UnityEngine
 			if (forward.magnitude == 0f)
 				return identity;
 			double yaw = Math.Atan2(forward.x, forward.z) / 2, pitch = -Math.Asin(forward.y / forward.magnitude) / 2;
-			return new Quaternion(0f, (float)Math.Sin(yaw), 0f, (float)Math.Cos(yaw)) * new Quaternion((float)Math.Sin(pitch), 0f, 0f, (float)Math.Cos(pitch));
+			float sy = (float)Math.Sin(yaw), cy = (float)Math.Cos(yaw), sp = (float)Math.Sin(pitch), cp = (float)Math.Cos(pitch);
+			return new Quaternion(cy * sp, sy * cp, -sy * sp, cy * cp);
 		}
 
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)

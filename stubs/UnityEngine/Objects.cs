@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (not Unity): the scene's objects, components and transforms,
-// with only the members that GALBENO's scripts and its player call.
+// Stand-in for the Unity engine (not Unity): the scene's objects, components and transforms (in world
+// space), with only the members that GALBENO's scripts and its player call.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -16,11 +16,7 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-
-		public T GetComponent<T>() where T : class
-		{
-			return gameObject.GetComponent<T>();
-		}
+		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -34,23 +30,17 @@ namespace UnityEngine
 
 		public void StartCoroutine(string methodName)
 		{
-			Engine.Advance(new Engine.Routine { owner = this, steps = (IEnumerator)Engine.Method(this, methodName).Invoke(this, null) });
+			Engine.Advance(new Engine.Later { owner = this, steps = (IEnumerator)Engine.Method(this, methodName).Invoke(this, null) });
 		}
 
-		public void Invoke(string methodName, float time)
-		{
-			InvokeRepeating(methodName, time, -1f);
-		}
+		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
-			Engine.invokes.Add(new Engine.Timer { owner = this, method = methodName, at = Time.now + time, repeat = repeatRate });
+			Engine.invokes.Add(new Engine.Later { owner = this, method = methodName, at = Time.now + time, repeat = repeatRate });
 		}
 
-		public void CancelInvoke(string methodName)
-		{
-			Engine.invokes.RemoveAll(t => t.owner == this && t.method == methodName);
-		}
+		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(t => t.owner == this && t.method == methodName); }
 	}
 
 	public class GameObject : Object
@@ -67,10 +57,7 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public bool activeInHierarchy
-		{
-			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
-		}
+		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value)
 		{
@@ -90,13 +77,10 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : class
 		{
-			foreach (Component c in components)
-				if (c is T)
-					return c as T;
-			return null;
+			return components.Find(c => c is T) as T;
 		}
 
-		// Unity's SendMessage: reaches the private methods of every script on the object, by name.
+		// Reaches the private methods of every script on the object, by name.
 		public void SendMessage(string methodName, object value = null)
 		{
 			foreach (Component c in components.ToArray())
@@ -104,80 +88,35 @@ namespace UnityEngine
 					Engine.Call((MonoBehaviour)c, methodName, value);
 		}
 
-		public static GameObject Find(string name)
-		{
-			return Engine.objects.Find(go => go.name == name && go.activeInHierarchy);
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			return Engine.objects.Find(go => go.tag == tag && go.activeInHierarchy);
-		}
+		public static GameObject Find(string name) { return Engine.objects.Find(go => go.name == name && go.activeInHierarchy); }
+		public static GameObject FindGameObjectWithTag(string tag) { return Engine.objects.Find(go => go.tag == tag && go.activeInHierarchy); }
 	}
 
 	public class Transform : Component, IEnumerable
 	{
 		Transform up;
 		List<Transform> children = new List<Transform>();
-		Vector3 localPosition;
-		Quaternion localRotation = Quaternion.identity;
+		public Vector3 position;
+		public Quaternion rotation = Quaternion.identity;
 
-		// Setting the parent keeps the world position and rotation, as Unity does.
 		public Transform parent
 		{
 			get { return up; }
 			set
 			{
-				Vector3 p = position;
-				Quaternion r = rotation;
 				if (up != null)
 					up.children.Remove(this);
 				up = value;
-				if (up != null)
-					up.children.Add(this);
-				position = p;
-				rotation = r;
+				up.children.Add(this);
 			}
-		}
-
-		public Vector3 position
-		{
-			get { return up == null ? localPosition : up.position + up.rotation * localPosition; }
-			set { localPosition = up == null ? value : Quaternion.Inverse(up.rotation) * (value - up.position); }
-		}
-
-		public Quaternion rotation
-		{
-			get { return up == null ? localRotation : up.rotation * localRotation; }
-			set { localRotation = up == null ? value : Quaternion.Inverse(up.rotation) * value; }
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return children.GetEnumerator();
-		}
-
-		public void Translate(float x, float y, float z)
-		{
-			position += rotation * new Vector3(x, y, z);
-		}
-
-		public void LookAt(Transform target)
-		{
-			rotation = Quaternion.LookRotation(target.position - position);
-		}
-
-		public Vector3 TransformDirection(Vector3 direction)
-		{
-			return rotation * direction;
-		}
+		public Transform GetChild(int index) { return children[index]; }
+		public IEnumerator GetEnumerator() { return children.GetEnumerator(); }
+		public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }
+		public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
+		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 	}
 }
