@@ -161,7 +161,7 @@ public static class Player
 		for (int n = 1; n <= 5; n++)
 		{
 			GameObject trainer = new GameObject("Trainer (" + n + ")");
-			trainer.transform.position = new Vector3(-2f, 0f, -6f * (n - 1));
+			trainer.transform.position = new Vector3(-2f, 0f, (1 - n) * 6f);
 			PathFollower follower = trainer.AddComponent<PathFollower>();
 			follower.enabled = false;
 			follower.coins = coins.transform;

@@ -38,14 +38,8 @@ static class Game
 		TextWriter console = Console.Out;
 		StringWriter log = new StringWriter();
 		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
+		action();
+		Console.SetOut(console);
 		return log.ToString();
 	}
 }

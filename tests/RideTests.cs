@@ -71,25 +71,21 @@ public class RideJobTests
 	}
 
 	[Fact]
-	public void Scenery_shows_the_desert_and_moves_the_trigger_and_a_segment_ahead_at_each_pass()
+	public void Scenery_shows_the_desert_moves_the_trigger_and_a_segment_ahead_and_with_random_switches_sets()
 	{
 		Game.Ride();
-		pathgenerator scenery = GameObject.Find("pathgenerator").GetComponent<pathgenerator>();
+		pathgenerator s = GameObject.Find("pathgenerator").GetComponent<pathgenerator>();
 		Game.Until(() => PlayerPrefs.GetInt("trigcounter") == 3, 5f);
-		Assert.Equal(30f + 3 * 54.651f, scenery.transform.position.z, 3);
-		Assert.Equal(2 * 163.953f, scenery.desert_1.transform.position.z, 3);
-		Assert.True(scenery.desert_1.activeSelf && scenery.desert_11.activeSelf && scenery.desert_111.activeSelf);
-		Assert.False(scenery.sea_1.activeSelf || scenery.hill_11.activeSelf || scenery.snow_111.activeSelf);
-	}
+		Assert.Equal(30f + 3 * 54.651f, s.transform.position.z, 3);
+		Assert.Equal(2 * 163.953f, s.desert_1.transform.position.z, 3);
+		Assert.True(s.desert_1.activeSelf && s.desert_11.activeSelf && s.desert_111.activeSelf);
+		Assert.False(s.sea_1.activeSelf || s.hill_11.activeSelf || s.snow_111.activeSelf);
 
-	[Fact]
-	public void With_random_set_the_segments_behind_switch_to_the_set_picked_at_the_sixth_pass()
-	{
 		Player.Start(null, RuntimePlatform.Android);
 		PlayerPrefs.SetInt("random", 1);
 		Player.Do("Play");
 		Game.Until(() => PlayerPrefs.GetInt("trigcounter") == 6, 10f);
-		pathgenerator s = GameObject.Find("pathgenerator").GetComponent<pathgenerator>();
+		s = GameObject.Find("pathgenerator").GetComponent<pathgenerator>();
 		GameObject[][] sets = { new[] { s.sea_1, s.sea_11, s.sea_111 }, new[] { s.hill_1, s.hill_11, s.hill_111 }, new[] { s.snow_1, s.snow_11, s.snow_111 }, new[] { s.desert_1, s.desert_11, s.desert_111 } };
 		GameObject[] picked = sets[PlayerPrefs.GetInt("currentActivePath") - 1];
 		foreach (GameObject[] set in sets)

@@ -98,7 +98,7 @@ namespace UnityEngine
 	// A box of size around the object's position.
 	public class BoxCollider : Collider
 	{
-		public Vector3 size = Vector3.one;
+		public Vector3 size = new Vector3(1f, 1f, 1f);
 	}
 
 	public class Collision

@@ -168,7 +168,7 @@ public class PathFollower : MonoBehaviour {
 
 			int temp_Coin_Pos=0;
 			boolCoin=Random.Range(0,2);
-			if (wps < point_to_follow.GetComponent<FollowVertMid> ()._WpointsLeft.Length-380) {
+			if (wps < point_to_follow.GetComponent<FollowVertMid> ()._WpointsLeft.Length-439) {
 
 				temp_Coin_Pos = wps + 380;
 
@@ -214,7 +214,7 @@ public class PathFollower : MonoBehaviour {
 
 			int temp_Hurdle_Pos=0;
 			boolHurdle=Random.Range(0,2);
-			if (wps < point_to_follow.GetComponent<FollowVertMid> ()._WpointsLeft.Length-600) {
+			if (wps < point_to_follow.GetComponent<FollowVertMid> ()._WpointsLeft.Length-902) {
 
 				temp_Hurdle_Pos = wps + 600;
 
@@ -266,6 +266,11 @@ public class PathFollower : MonoBehaviour {
 
 	}
 
+
+	void LoadAgain()
+	{
+		Application.LoadLevel (Application.loadedLevel);
+	}
 
 	void OnTriggerEnter( Collider col ){
 			if(col.GetComponent<Collider>().tag == "Coin"){
