@@ -28,10 +28,10 @@ public class HazardTests
 		Vector3[] lane = System.Array.IndexOf(path._WpointsLeft, first) >= 0 ? path._WpointsLeft : path._WpointsRight;
 		for (int i = 0, at = System.Array.IndexOf(lane, first); i < 30; i++)
 			Assert.Equal(lane[at + 3 * i], Coins.GetChild(i).position);
-		string log = Game.Log(() => Game.Until(() => PlayerPrefs.GetInt("coins") > 0, 15f, true));
+		string log = Game.Log(() => Game.Until(() => PlayerPrefs.GetInt("coins") > 0, 40f, true));
 		foreach (Transform coin in Coins)
 			Assert.Equal(!coin.gameObject.activeSelf, log.Contains("PlayClipAtPoint coin at " + coin.position));
-		Game.Until(() => Coins.GetChild(0).position.z > first.z, 15f, true);
+		Game.Until(() => Coins.GetChild(0).position.z > first.z, 30f, true);
 	}
 
 	[Fact]

@@ -22,10 +22,7 @@ public class RideTests
 		for (int n = 1; n <= 5; n++)
 			Assert.True(GameObject.Find("Trainer (" + n + ")").GetComponent<PathFollower>().enabled);
 	}
-}
 
-public class RideJobTests
-{
 	[Fact]
 	public void Speed_climbs_to_119_and_the_trains_ride_the_left_lane_onto_the_next_path_and_back_to_the_first()
 	{
