@@ -46,7 +46,7 @@ public static class Player
 				Engine.Frame();
 		}
 		else if (words[0] == "focus")
-			Engine.Broadcast("OnApplicationFocus", true);
+			Engine.Broadcast("OnApplicationFocus", words.Length == 1);
 		else if (words[0] == "tap")
 		{
 			Transform hurdle = Hurdle();

@@ -116,6 +116,7 @@ public class HazardTests
 		Assert.Equal(ads, AdMediator.interstitials);
 		Game.Ride();
 		Player.Do("focus");
+		Player.Do("focus lost");
 		Player.Do("Paused");
 		Assert.Equal(ads + 3, AdMediator.interstitials);
 	}

@@ -81,12 +81,15 @@ public class RideTests
 		Player.Start(null, RuntimePlatform.Android);
 		PlayerPrefs.SetInt("random", 1);
 		Player.Do("Play");
-		Game.Until(() => PlayerPrefs.GetInt("trigcounter") == 6, 10f);
-		s = GameObject.Find("pathgenerator").GetComponent<pathgenerator>();
-		GameObject[][] sets = { new[] { s.sea_1, s.sea_11, s.sea_111 }, new[] { s.hill_1, s.hill_11, s.hill_111 }, new[] { s.snow_1, s.snow_11, s.snow_111 }, new[] { s.desert_1, s.desert_11, s.desert_111 } };
-		GameObject[] picked = sets[PlayerPrefs.GetInt("currentActivePath") - 1];
-		foreach (GameObject[] set in sets)
-			foreach (GameObject segment in set)
-				Assert.Equal(set == picked, segment.activeSelf);
+		foreach (int pass in new[] { 1, 6 })
+		{
+			Game.Until(() => PlayerPrefs.GetInt("trigcounter") == pass, 10f);
+			s = GameObject.Find("pathgenerator").GetComponent<pathgenerator>();
+			GameObject[][] sets = { new[] { s.sea_1, s.sea_11, s.sea_111 }, new[] { s.hill_1, s.hill_11, s.hill_111 }, new[] { s.snow_1, s.snow_11, s.snow_111 }, new[] { s.desert_1, s.desert_11, s.desert_111 } };
+			GameObject[] picked = sets[PlayerPrefs.GetInt("currentActivePath") - 1];
+			foreach (GameObject[] set in sets)
+				foreach (GameObject segment in set)
+					Assert.Equal(set == picked, segment.activeSelf);
+		}
 	}
 }

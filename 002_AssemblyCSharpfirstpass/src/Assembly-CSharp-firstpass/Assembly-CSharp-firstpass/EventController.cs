@@ -5,7 +5,7 @@ public class EventController : MonoBehaviour
 {
     void OnApplicationFocus(bool focusStatus)
     {
-        if (Application.platform == RuntimePlatform.Android)
+        if (focusStatus && Application.platform == RuntimePlatform.Android)
         {
             AdMediator.showInterstitial();
         }

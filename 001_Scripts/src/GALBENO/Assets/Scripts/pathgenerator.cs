@@ -20,7 +20,7 @@ public class pathgenerator : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        PlayerPrefs.SetInt("desert",1);
+        PlayerPrefs.SetInt("desert",PlayerPrefs.GetInt("random")==1 ? 0 : 1);
         PlayerPrefs.SetInt("trigcounter",0);
 
         sea_1.SetActive(false);
