@@ -12,7 +12,7 @@ public class FollowVertMid : MonoBehaviour
 	public Vector3[] _WpointsRight;
 	private Vector3[] count1;
 	private Vector3[] count2;
-	private Vector3 tmpe;
+	private Vector3 offset;
 	public Vector3 switch_Path_L_R;
 	private int _Current_Way_P;
 	private int _wpStore;
@@ -69,13 +69,12 @@ public class FollowVertMid : MonoBehaviour
 			
 
 			
-				tmpe = new Vector3 ((count1 [_Current_Way_P + 1] - count1 [_Current_Way_P]).x / 4, (count1 [_Current_Way_P + 1] - count1 [_Current_Way_P]).y / 4, (count1 [_Current_Way_P + 1] - count1 [_Current_Way_P]).z / 4);
-				_WpointsLeft [_wpStore] = count1 [_Current_Way_P] + tmpe + _Set_Pos;
+				offset = (count1 [_Current_Way_P + 1] - count1 [_Current_Way_P]) / 4;
+				_WpointsLeft [_wpStore] = count1 [_Current_Way_P] + offset + _Set_Pos;
 
 				
-					tmpe = new Vector3 ((count1 [_Current_Way_P + 1] - count1 [_Current_Way_P]).x * 2.25f / 3, (count1 [_Current_Way_P + 1] - count1 [_Current_Way_P]).y * 2.25f / 3, (count1 [_Current_Way_P + 1] - count1 [_Current_Way_P]).z * 2.25f / 3);
-					_WpointsRight [_wpStore] = count1 [_Current_Way_P] + tmpe + _Set_Pos;
-					_WpointsRight [_wpStore] = count1 [_Current_Way_P] + tmpe + _Set_Pos;
+					offset = (count1 [_Current_Way_P + 1] - count1 [_Current_Way_P]) * 2.25f / 3;
+					_WpointsRight [_wpStore] = count1 [_Current_Way_P] + offset + _Set_Pos;
 				
 
 				_wpStore += 1;
