@@ -18,8 +18,6 @@ private Transform _Trainer;
 		PlayerPrefs.SetInt ("hurdles",PlayerPrefs.GetInt("hurdles")+1);
 		transform.parent.parent.GetChild (0).gameObject.SetActive (false);
 		transform.parent.parent.GetChild (2).gameObject.SetActive (true);
-			if (Application.platform == RuntimePlatform.Android) {
-				}
 		StartCoroutine ("Kill");
 
 	}
