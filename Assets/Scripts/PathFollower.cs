@@ -273,7 +273,7 @@ public class PathFollower : MonoBehaviour {
 	}
 
 	void OnTriggerEnter( Collider col ){
-			if(col.GetComponent<Collider>().tag == "Coin"){
+			if(col.tag == "Coin"){
 			col.gameObject.SetActive(false);
 			PlayerPrefs.SetInt ("coins", PlayerPrefs.GetInt ("coins") + 1);
 				AudioSource.PlayClipAtPoint (coin_sound, col.transform.position);

@@ -116,7 +116,7 @@ public class pathgenerator : MonoBehaviour {
 
     void OnTriggerEnter(Collider col)
     {
-        if (col.GetComponent<Collider>().tag == "Train")
+        if (col.tag == "Train")
         {
             PlayerPrefs.SetInt("trigcounter", PlayerPrefs.GetInt("trigcounter") + 1);
             transform.Translate(0f, 0f, 54.651f);
